@@ -11,7 +11,7 @@ namespace AnimalSounds.Droid.Activities
     /// <summary>
     /// Start screen that loops the jungle audio until the child enters the slide show.
     /// </summary>
-    [Activity(Label = "LandingActivity", ScreenOrientation = ScreenOrientation.Portrait)]
+    [Activity(Label = "LandingActivity", MainLauncher = true, ScreenOrientation = ScreenOrientation.Portrait)]
     public class LandingActivity : BaseActivity
     {
         ImageView imgEnter;
