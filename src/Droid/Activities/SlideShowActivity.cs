@@ -92,7 +92,11 @@ namespace AnimalSounds.Droid.Activities
         {
             // Wraps from the last animal back to the first.
             currentAnimalNum = currentAnimalNum == animals.Count - 1 ? 0 : currentAnimalNum + 1;
-            UpdateAnimalCard();
+
+            Flip3dAnimation anim = new Flip3dAnimation(imgAnimal, -90, 0, true);
+            anim.ApplyPropertiesInRotation();
+            anim.AnimationEnd += Animation_AnimationEnd1;
+            imgAnimal.StartAnimation(anim);
         }
 
         private void Animation_AnimationEnd1(object sender, Animation.AnimationEndEventArgs e)
@@ -114,7 +118,11 @@ namespace AnimalSounds.Droid.Activities
         {
             // Wraps from the first animal back to the last.
             currentAnimalNum = currentAnimalNum == 0 ? animals.Count - 1 : currentAnimalNum - 1;
-            UpdateAnimalCard();
+
+            Flip3dAnimation anim = new Flip3dAnimation(imgAnimal, 0, 90, false);
+            anim.ApplyPropertiesInRotation();
+            anim.AnimationEnd += Animation_AnimationEnd;
+            imgAnimal.StartAnimation(anim);
         }
 
         private void Animation_AnimationEnd(object sender, Animation.AnimationEndEventArgs e)
@@ -199,8 +207,7 @@ namespace AnimalSounds.Droid.Activities
                 // 0.8 is slower than the normal rate of 1.0.
                 tts.SetSpeechRate(0.8f);
                 isTtsSupported = true;
-                Speak();
-                PlaySound();
+                UpdateAnimalCard();
             }
         }
     }
