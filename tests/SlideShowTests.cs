@@ -39,7 +39,7 @@ namespace AnimalSounds.Tests
         public void LeavingStopsTheSound()
         {
             var lines = Run("tap imgEnter", "back");
-            Assert.Equal(new[] { "sound raw/tiger stopped", "screen SlideShowActivity paused", "sound raw/jungle started, looping", "screen LandingActivity shown" }, lines[^4..]);
+            Assert.Equal(new[] { "sound raw/tiger stopped", "screen SlideShowActivity paused", "sound raw/jungle started, looping", "screen LandingActivity shown", "speech shut down", "player released" }, lines[^6..]);
         }
 
         [Fact]

@@ -45,6 +45,10 @@ namespace Android.App
         {
         }
 
+        protected internal virtual void OnDestroy()
+        {
+        }
+
         public void SetContentView(int layoutResID)
         {
             XNamespace android = "http://schemas.android.com/apk/res/android";
@@ -123,12 +127,14 @@ namespace Android.App
                 }
                 else if (command == "back" && Top != null)
                 {
-                    Pause(Top);
-                    _stack.Remove(Top);
+                    var closed = Top;
+                    Pause(closed);
+                    _stack.Remove(closed);
                     if (Top != null)
                     {
                         Resume(Top);
                     }
+                    closed.OnDestroy();
                 }
                 else if (command == "pause" && Top != null)
                 {
@@ -357,6 +363,12 @@ namespace Android.Media
             Stop();
             _source = null;
         }
+
+        public void Release()
+        {
+            Stop();
+            Console.WriteLine("player released");
+        }
     }
 }
 
@@ -413,6 +425,11 @@ namespace Android.Speech.Tts
         public TextToSpeech(Context context, IOnInitListener listener)
         {
             Device.Post(() => listener.OnInit(OperationResult.Success));
+        }
+
+        public void Shutdown()
+        {
+            Console.WriteLine("speech shut down");
         }
 
         public void SetSpeechRate(float speechRate)

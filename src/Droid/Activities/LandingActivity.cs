@@ -49,6 +49,12 @@ namespace AnimalSounds.Droid.Activities
             base.OnPause();
         }
 
+        protected override void OnDestroy()
+        {
+            pl.Release();
+            base.OnDestroy();
+        }
+
         protected override int LayoutResource => Resource.Layout.activity_landing;
 
         private void Img_Click(object sender, EventArgs e)

@@ -38,8 +38,8 @@ namespace AnimalSounds.Droid.Activities
 
             animals = AnimalStore.Instance.Animals;
 
-            // Speech is only available after OnInit reports success, which also plays the first
-            // card.
+            // Speech is only available after OnInit reports success; OnInit also plays the first
+            // card, with or without speech.
             tts = new TextToSpeech(this, this);
             pl = new MediaPlayer();
 
@@ -63,6 +63,13 @@ namespace AnimalSounds.Droid.Activities
             // Stops any sound when the screen leaves the foreground.
             Clear();
             base.OnPause();
+        }
+
+        protected override void OnDestroy()
+        {
+            tts.Shutdown();
+            pl.Release();
+            base.OnDestroy();
         }
 
         private void UpdateAnimalCard() 
@@ -207,8 +214,8 @@ namespace AnimalSounds.Droid.Activities
                 // 0.8 is slower than the normal rate of 1.0.
                 tts.SetSpeechRate(0.8f);
                 isTtsSupported = true;
-                UpdateAnimalCard();
             }
+            UpdateAnimalCard();
         }
     }
 }
