@@ -102,11 +102,11 @@ namespace AnimalSounds.Droid.Activities
 
             Flip3dAnimation anim = new Flip3dAnimation(imgAnimal, -90, 0, true);
             anim.ApplyPropertiesInRotation();
-            anim.AnimationEnd += Animation_AnimationEnd1;
+            anim.AnimationEnd += NextFlip_AnimationEnd;
             imgAnimal.StartAnimation(anim);
         }
 
-        private void Animation_AnimationEnd1(object sender, Animation.AnimationEndEventArgs e)
+        private void NextFlip_AnimationEnd(object sender, Animation.AnimationEndEventArgs e)
         {
             UpdateAnimalCard();
 
@@ -128,11 +128,11 @@ namespace AnimalSounds.Droid.Activities
 
             Flip3dAnimation anim = new Flip3dAnimation(imgAnimal, 0, 90, false);
             anim.ApplyPropertiesInRotation();
-            anim.AnimationEnd += Animation_AnimationEnd;
+            anim.AnimationEnd += PreviousFlip_AnimationEnd;
             imgAnimal.StartAnimation(anim);
         }
 
-        private void Animation_AnimationEnd(object sender, Animation.AnimationEndEventArgs e)
+        private void PreviousFlip_AnimationEnd(object sender, Animation.AnimationEndEventArgs e)
         {
             UpdateAnimalCard();
 
