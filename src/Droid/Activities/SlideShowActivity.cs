@@ -81,13 +81,13 @@ namespace AnimalSounds.Droid.Activities
             FFImageLoading.ImageService.Instance.LoadCompiledResource(animal.ImagePath).Into(imgAnimal);
             txtName.Text = animal.Name.ToUpper();
 
-            Analytics.TrackEvent("Update Animal Card", CreatePrams());
+            Analytics.TrackEvent("Update Animal Card", CreateParams());
 
             Speak();
             PlaySound();
         }
 
-        private Dictionary<string,string> CreatePrams() 
+        private Dictionary<string,string> CreateParams() 
         {
             var parameters = new Dictionary<string, string>();
             var animal = animals[currentAnimalNum];
@@ -165,7 +165,7 @@ namespace AnimalSounds.Droid.Activities
         {
             var animal = animals[currentAnimalNum];
 
-            Analytics.TrackEvent("Speak Animal Name", CreatePrams());
+            Analytics.TrackEvent("Speak Animal Name", CreateParams());
 
             if (isTtsSupported)
             {
@@ -193,7 +193,7 @@ namespace AnimalSounds.Droid.Activities
             // OnInit, not only from UpdateAnimalCard.
             Clear();
 
-            Analytics.TrackEvent("Play Animal Sound", CreatePrams());
+            Analytics.TrackEvent("Play Animal Sound", CreateParams());
 
             pl.SetDataSource(this, GetAudioUri(animal.SoundPath));
             // Prepare runs synchronously, so it blocks the UI thread while the file loads.

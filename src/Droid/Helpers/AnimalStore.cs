@@ -16,14 +16,14 @@ namespace AnimalSounds.Droid.Helpers
         private List<Animal> _animals = new List<Animal>();
 
         private AnimalStore() {
-            Intantiate();
+            Instantiate();
         }
 
         /// <summary>
         /// The order of these entries is the order in which the slide show steps through the
         /// animals; index 0 is the first card.
         /// </summary>
-        private void Intantiate()
+        private void Instantiate()
         {
             // Name is the text shown and spoken, while ImagePath and SoundPath name the drawable
             // and raw resources with the same base name.
