@@ -54,28 +54,24 @@ namespace AnimalSounds.Droid.Helpers
         protected override void ApplyTransformation(float interpolatedTime, Transformation t)
         {
             // Angle around the y-axis of the rotation at the given time.
-            float fromDegrees = mReverse ? (1.0f-interpolatedTime) : interpolatedTime;
+            float progress = mReverse ? (1.0f-interpolatedTime) : interpolatedTime;
             // Example: from 0 to 90 with reverse set, at time 0.25 the angle is 0 + 90 * 0.75 =
             // 67.5 degrees.
-            float degrees = mFromDegrees + ((mToDegrees - mFromDegrees) * fromDegrees);
-
-            float centerX = mCenterX;
-            float centerY = mCenterY;
-            Camera camera = mCamera;
+            float degrees = mFromDegrees + ((mToDegrees - mFromDegrees) * progress);
 
             var matrix = t.Matrix;
 
             // Save and Restore keep the rotation from building up on the shared camera across
             // frames.
-            camera.Save();
-            camera.RotateY(degrees);
-            camera.GetMatrix(matrix);
-            camera.Restore();
+            mCamera.Save();
+            mCamera.RotateY(degrees);
+            mCamera.GetMatrix(matrix);
+            mCamera.Restore();
 
             // Shifting the centre to the origin before the rotation and back after it makes the
             // turn happen about the view's centre.
-            matrix.PreTranslate(-centerX, -centerY);
-            matrix.PostTranslate(centerX, centerY);
+            matrix.PreTranslate(-mCenterX, -mCenterY);
+            matrix.PostTranslate(mCenterX, mCenterY);
         }
 
     }
